@@ -1,0 +1,10 @@
+using System;
+using System.Configuration;
+
+public class CommonConnection
+{
+    public static string Connection()
+    {
+        return ConfigurationManager.ConnectionStrings["HotelBooking"].ConnectionString;
+    }
+}

@@ -1,0 +1,13 @@
+create table Hot_HotelDetails (HotelID varchar(50), HotelName varchar(50), CurrencyMode varchar(50), CommissionBasic varchar(50), PayPalAccount varchar(50), PercentVal decimal(12,2));
+create table Hot_RoomDetails (HotelID varchar(50), RoomNo varchar(50), RoomType varchar(50), Floor varchar(50), Rate decimal(12,2), Advance decimal(12,2));
+create table Hot_Commission (What varchar(50), PercentVal decimal(12,2));
+create table Hot_CurrencyConvert (CurrencyMode varchar(50), Amount decimal(12,2));
+create table Hot_CustomerRegnDetails (CustomerID varchar(50), TicketNumber varchar(50), FName varchar(50), MName varchar(50), LName varchar(50), Age varchar(50), Sex varchar(50), Address varchar(50), Country varchar(50), State varchar(50), District varchar(50), Email varchar(50), Phone varchar(50), Mobile varchar(50), RoomNo varchar(50), Status varchar(50));
+create table Hot_RoomBookingDetails (CustomerID varchar(50), TicketNumber varchar(50), HotelID varchar(50), HotelName varchar(50), RoomNo varchar(50), RoomType varchar(50), PaymentID int, CheckInDate varchar(50), CheckOutDate varchar(50), BookingStatus int, BookingMode varchar(50), InformationCenterUserName varchar(50), Rate decimal(12,2), BookingTime varchar(50));
+create table Hot_CustomerRooms (CustomerID varchar(50), HotelID varchar(50), RoomNo varchar(50), RoomType varchar(50));
+create table Hot_PaymentDetails (PaymentID int, CustomerID varchar(50), HotelID varchar(50), PaymentMode varchar(50), PaymentAmt decimal(12,2));
+create table Hot_RoomBookingDates (CustomerID varchar(50), HotelID varchar(50), RoomNo varchar(50), RoomCheckInDate varchar(50), RoomCheckOutDate varchar(50));
+create table Hot_HotelBalance (HotelID varchar(50), Balance decimal(12,2));
+create table Hot_TxDetails (TxTime varchar(50), HotelID varchar(50), CustomerID varchar(50), TicketNumber varchar(50), TxKind varchar(50), AmountCredit decimal(12,2), AmountDebit decimal(12,2), Contribution decimal(12,2), HbBefore decimal(12,2), HbPayment decimal(12,2), HbAfter decimal(12,2));
+create table Hot_CustomerBookingDates (CustomerID varchar(50), HotelID varchar(50), RoomNo varchar(50), RoomType varchar(50), BookDate varchar(50), OrderDate varchar(50), PaymentStatus varchar(50));
+create table Hot_TempBookingDates (CustomerID varchar(50));
