@@ -1,7 +1,5 @@
 #!/bin/sh
-# Starts the site on http://127.0.0.1:8080/ with a fresh database: the SQL Server stand-in (stubs/sqlserver.py)
-# loaded with the schema and any data files named, fastcgi-mono-server4 and nginx. Ctrl-C stops all three.
-# Usage: ./start.sh [DATAFILE.sql ...]
+# Usage: ./start.sh [DATAFILE.sql ...]: the site on http://127.0.0.1:8080/ with a fresh database (see README)
 cd "$(dirname "$0")"
 mkdir -p run
 rm -f run/HotelBooking.db

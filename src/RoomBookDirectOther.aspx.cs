@@ -12,7 +12,7 @@ using System.Data.SqlClient;
 
 public partial class RoomBookDirectOther : System.Web.UI.Page
 {
-    private static string currencymode;
+    private string currencymode;
 
     protected void Page_Load(object sender, EventArgs e)
     {
@@ -55,11 +55,11 @@ public partial class RoomBookDirectOther : System.Web.UI.Page
         {
             currencymode = dsm.Tables[0].Rows[0]["CurrencyMode"].ToString();
         }
-        if (currencymode == "US Dollar")
+        if (ds.Tables[0].Rows.Count > 0 && currencymode == "US Dollar")
         {
             lbl_rate.Text = "$" + ds.Tables[0].Rows[0]["Rate"].ToString();
         }
-        else if (currencymode == "INR" || currencymode == "Indian Rupees")
+        else if (ds.Tables[0].Rows.Count > 0 && (currencymode == "INR" || currencymode == "Indian Rupees"))
         {
             lbl_rate.Text = "Rs." + ds.Tables[0].Rows[0]["Rate"].ToString();
         }
@@ -70,6 +70,7 @@ public partial class RoomBookDirectOther : System.Web.UI.Page
     public void GetTotalAmount()
     {
         lbl_msg.Text = "";
+        Session["amount"] = null;
         String room;
         room = lbl_roomno.Text;
         String HotelID = Session["HotelID"].ToString();
@@ -131,6 +132,10 @@ public partial class RoomBookDirectOther : System.Web.UI.Page
 
     protected void btnSubmit_Click(object sender, EventArgs e)
     {
+        if (Session["amount"] == null)
+        {
+            return;
+        }
         SaveCustomerRegnDetails();
         CustomerRegistration c = new CustomerRegistration();
         String time = Drp_1.SelectedItem.Text;
@@ -205,8 +210,8 @@ public partial class RoomBookDirectOther : System.Web.UI.Page
         c.Mobile = txt_mobile.Text;
         DateTime d = DateTime.Now;
         String s = d.Minute.ToString();
-        c.CustomerID = "HOTC" + DateTime.Now.ToFileTime().ToString().Substring(9, 6);
-        c.TicketNumber = "TKT" + DateTime.Now.ToFileTime().ToString().Substring(9, 6);
+        c.CustomerID = "HOTC" + DateTime.Now.ToFileTime().ToString();
+        c.TicketNumber = "TKT" + DateTime.Now.ToFileTime().ToString();
         c.RoomNo = lbl_roomno.Text;
         c.Status = "0";
         ViewState["CustomerID"] = c.CustomerID;
@@ -287,7 +292,7 @@ public partial class RoomBookDirectOther : System.Web.UI.Page
         }
         catch (Exception e)
         {
-            e.Message.ToString();
+            throw;
         }
         finally
         {

@@ -1,5 +1,5 @@
-# Stand-in for SQL Server, which can't be had here: speaks the part of the TDS protocol that SqlClient uses
-# (prelogin, login, SQL batch, sp_executesql RPC) and runs each statement on a SQLite database file.
+# Stand-in for SQL Server: speaks the part of TDS that SqlClient uses (prelogin, login, SQL batch,
+# sp_executesql RPC) and runs each statement on a SQLite file.
 # Usage: python3 stubs/sqlserver.py DBFILE [SQLFILE ...]   (the SQL files are run once at start)
 import socket, socketserver, sqlite3, struct, sys, threading
 from decimal import Decimal
@@ -48,8 +48,6 @@ def read_value(data, i):
         return None, i
     if kind == 0x26:
         return int.from_bytes(raw, 'little', signed=True), i + size
-    if kind == 0x6D:
-        return struct.unpack('<f' if size == 4 else '<d', raw)[0], i + size
     value = Decimal(int.from_bytes(raw[1:], 'little')).scaleb(-data[i - 2])
     return str(value if raw[0] else -value), i + size
 

@@ -1,5 +1,5 @@
-# Brings the site up with ./start.sh and tests/sample.sql, then uses the page over HTTP as a browser would.
-import http.client, http.cookiejar, os, re, signal, sqlite3, subprocess, time, urllib.parse, urllib.request
+# Starts the site with tests/sample.sql and uses the page over HTTP.
+import concurrent.futures, http.client, http.cookiejar, os, re, signal, sqlite3, subprocess, time, urllib.parse, urllib.request
 import pytest
 
 ROOT = os.path.dirname(os.path.dirname(os.path.abspath(__file__)))
@@ -33,9 +33,11 @@ def rows(sql):
 
 def test_room_shows_rate_advance_commission_and_total():
     names = 'lbl_roomno', 'lbl_type', 'lbl_floor', 'lbl_rate', 'lbltotal', 'lbl_tx', 'lbltxamount', 'lblamount', 'lbl_msg'
-    assert labels(ROOM, *names)[2] == ['101', 'Deluxe', '1', '$120', '$50', '(10%)', '$5.0', '$55.0', '']
-    # rupees, and the site's own 'Customer' commission for a hotel on commission basis
-    assert labels('HotelId=H2&RoomNo=201&RoomType=Suite', *names[3:8])[2] == ['Rs.4000', 'Rs.2000/-', '(5%)', 'Rs.100.00/-', 'Rs.2100.00/-']
+    # H2: rupees, on the site's 'Customer' commission; pages loaded at once keep their own currency
+    shown = {ROOM: ['101', 'Deluxe', '1', '$120', '$50', '(10%)', '$5.0', '$55.0', ''],
+             'HotelId=H2&RoomNo=201&RoomType=Suite': ['201', 'Suite', '2', 'Rs.4000', 'Rs.2000/-', '(5%)', 'Rs.100.00/-', 'Rs.2100.00/-', '']}
+    with concurrent.futures.ThreadPoolExecutor(8) as pool:
+        assert list(pool.map(lambda query: labels(query, *names)[2], list(shown) * 10)) == list(shown.values()) * 10
     assert labels('HotelId=H1&RoomNo=102&RoomType=Single', 'lblamount', 'lbl_msg')[2] == ['', 'Amount cannot be negative. Please enter valid date']
 
 
@@ -47,12 +49,12 @@ def test_page_without_hotel_redirects_to_search():
     assert response.getheader('Location').endswith('/CustomerSearch.aspx?value=2&country=--Select--&state=--Select--&district=--Select--&city=--Select--')
 
 
-def book(name):
-    page, opener, _ = labels(ROOM)
+def book(name, room=ROOM, opener=None, label='lbl_customer'):
+    page, opener, _ = labels(room, opener=opener)
     form = dict(re.findall('<input type="hidden" name="([^"]+)" id="[^"]*" value="([^"]*)"', page))
     form.update(txtFName=name, txtLName='Rao', txtAddress='1 Beach Road', txtEmail='asha@mail.example', txtPhoneNo='555',
                 txt_chkin='12/20/2026', txt_chkout='12/22/2026', Drp_2='12PM', btnSubmit='Book Room')
-    return labels(ROOM, 'lbl_customer', form=form, opener=opener)
+    return labels(room, label, form=form, opener=opener)
 
 
 def test_booking_writes_every_row_and_a_second_adds_to_the_balance():
@@ -71,3 +73,9 @@ def test_booking_writes_every_row_and_a_second_adds_to_the_balance():
     book('Ravi')
     assert rows("select PaymentID from Hot_PaymentDetails order by PaymentID") == [(1,), (2,)]
     assert rows("select * from Hot_HotelBalance") == [('H1', 110)]
+    rows('drop table Hot_TxDetails')
+    with pytest.raises(urllib.error.HTTPError):  # a lost transaction row is not shown as booked
+        book('Uma')
+    # a room with nothing to pay is not booked, even after another room's amount was shown in the session
+    book('Mala', 'HotelId=H1&RoomNo=102&RoomType=Single', labels(ROOM)[1], 'lbl_msg')
+    assert rows("select count(*) from Hot_CustomerRegnDetails") == [(3,)]
