@@ -80,7 +80,7 @@ public partial class RoomBookDirectOther : System.Web.UI.Page
         {
             SqlConnection conn = new SqlConnection(CommonConnection.Connection());
             DataSet ds = new DataSet();
-            SqlDataAdapter da = new SqlDataAdapter();
+            SqlDataAdapter da;
             string commissionBasic = DataClass.CommissionBasic(HotelID);
             if (commissionBasic != "1")
             {
@@ -91,7 +91,6 @@ public partial class RoomBookDirectOther : System.Web.UI.Page
             {
                 da = new SqlDataAdapter("select 'info@hotel-booking.example' as PayPalAccount,PercentVal from Hot_Commission where What='Customer'", conn);
             }
-            ds = new DataSet();
             da.Fill(ds);
             Session["PayPalAccount"] = ds.Tables[0].Rows[0]["PayPalAccount"].ToString();
             decimal txamount;
@@ -208,8 +207,6 @@ public partial class RoomBookDirectOther : System.Web.UI.Page
         c.Email = txtEmail.Text;
         c.Phone = txtPhoneNo.Text;
         c.Mobile = txt_mobile.Text;
-        DateTime d = DateTime.Now;
-        String s = d.Minute.ToString();
         c.CustomerID = "HOTC" + DateTime.Now.ToFileTime().ToString();
         c.TicketNumber = "TKT" + DateTime.Now.ToFileTime().ToString();
         c.RoomNo = lbl_roomno.Text;
@@ -260,7 +257,7 @@ public partial class RoomBookDirectOther : System.Web.UI.Page
             double hbpayment;
             double hbafter;
 
-            System.DateTime tx_date_time = System.DateTime.Now;
+            DateTime tx_date_time = DateTime.Now;
             tx_time = tx_date_time.ToString();
             hotelid = Session["HotelID"].ToString();
             customerid = ViewState["CustomerID"].ToString();
@@ -272,7 +269,7 @@ public partial class RoomBookDirectOther : System.Web.UI.Page
 
             hbbefore = 0.00;
             hbpayment = 0.00;
-            hbafter = Convert.ToDouble(amount_credit);
+            hbafter = amount_credit;
 
             conn.Open();
             string sql = "insert into Hot_TxDetails values(@TxTime,@HotelID,@CustomerID,@TicketNumber,@TxKind,@AmountCredit,@AmountDebit,@Contribution,@HbBefore,@HbPayment,@HbAfter)";
