@@ -287,17 +287,11 @@ public partial class RoomBookDirectOther : System.Web.UI.Page
             comm.Parameters.AddWithValue("@HbAfter", hbafter.ToString());
             comm.ExecuteNonQuery();
         }
-        catch (Exception e)
-        {
-            throw;
-        }
         finally
         {
-            {
-                conn.Close();
-                conn.Dispose();
-                comm.Dispose();
-            }
+            conn.Close();
+            conn.Dispose();
+            comm.Dispose();
         }
     }
     private void clear()
