@@ -157,7 +157,7 @@ public partial class RoomBookDirectOther : System.Web.UI.Page
         DataSet dsname = hname.GetHotelName();
         string hotelname = dsname.Tables[0].Rows[0]["HotelName"].ToString();
         c.HotelName = hotelname;
-        DataSet ds = c.GetPaymnetID();
+        DataSet ds = c.GetPaymentID();
         int payment_id = Convert.ToInt32(ds.Tables[0].Rows[0]["payment_id"].ToString());
         c.CheckInDate = chkin;
         c.CheckOutDate = chkout;

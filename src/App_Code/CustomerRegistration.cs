@@ -21,7 +21,7 @@ public class CustomerRegistration
         return DataClass.Fill("select Amount from Hot_CurrencyConvert where CurrencyMode=@CurrencyMode", "@CurrencyMode", CurrencyMode);
     }
 
-    public DataSet GetPaymnetID()
+    public DataSet GetPaymentID()
     {
         return DataClass.Fill("select coalesce(max(PaymentID),0)+1 as payment_id from Hot_PaymentDetails");
     }
