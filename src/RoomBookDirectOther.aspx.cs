@@ -240,8 +240,7 @@ public partial class RoomBookDirectOther : System.Web.UI.Page
 
     private void AddUpdateHotelTxDetails()
     {
-        string str = CommonConnection.Connection();
-        SqlConnection conn = new SqlConnection(str);
+        SqlConnection conn = new SqlConnection(CommonConnection.Connection());
         SqlCommand comm = new SqlCommand();
         try
         {
@@ -257,8 +256,7 @@ public partial class RoomBookDirectOther : System.Web.UI.Page
             double hbpayment;
             double hbafter;
 
-            DateTime tx_date_time = DateTime.Now;
-            tx_time = tx_date_time.ToString();
+            tx_time = DateTime.Now.ToString();
             hotelid = Session["HotelID"].ToString();
             customerid = ViewState["CustomerID"].ToString();
             ticketnumber = Session["TicketNumber"].ToString();
